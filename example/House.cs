@@ -1,0 +1,111 @@
+using UnityEngine;
+
+/// <summary>
+/// The scenes, built in code as the editor's scene files would hold them: each object named as the
+/// scripts look it up, its public fields wired. Clips are named placeholders, objects plain boxes.
+/// Each box stands on its object's position. The player starts at the origin and W walks along +z.
+/// </summary>
+public static class House
+{
+    public const string Opening = "introscene";
+
+    public static void Register()
+    {
+        Engine.Scenes[Opening] = () =>
+        {
+            storyBook book = Obj("book", 0, 1, 0).AddComponent<storyBook>();
+            book.startP = new Vector3(0, 1, 0);
+            book.endP = new Vector3(0, 1, 3);
+            book.moveLen = 4;
+        };
+        Engine.Scenes["outroscene"] = () =>
+        {
+            StoryBookOutro book = Obj("book", 0, 1, 0).AddComponent<StoryBookOutro>();
+            book.startP = new Vector3(0, 1, 0);
+            book.endP = new Vector3(0, 1, 3);
+            book.moveLen = 4;
+        };
+        Engine.Scenes["myscene2"] = Build;
+    }
+
+    static void Build()
+    {
+        Box(Obj("floor", 0, -1, 60), 40, 1, 150);
+
+        GameObject lyra = Obj("lyra", 0, 0, 0);
+        lyra.transform.rotation = Quaternion.Euler(0, 180, 0);
+        lyra.AddComponent<Rigidbody>();
+        Box(lyra, 1, 2, 1);
+        Source(lyra, "hornChime", 1.5f);
+        lyra.AddComponent<lyrascript>();
+        Transform camTarg = Obj("camTarg", 0, 2.5f, 0, lyra.transform).transform;
+        Obj("Main Camera", 0, 0, 4.5f, camTarg);
+        Obj("lyramagic", 0, 0, 0, camTarg).AddComponent<ParticleSystem>();
+        Obj("lyralight", 0, 0, 0, camTarg).AddComponent<Light>();
+        Obj("Special Camera", 0, 6, -8);
+        Obj("BlackOut", 0, 0, 0).AddComponent<CanvasRenderer>();
+        Obj("oatTarget", 0, 0, 150);
+
+        GameObject logic = Obj("LOGIC", 0, 0, 0);
+        Source(logic);
+        logic.AddComponent<NarMgr>();
+        logic.AddComponent<SaveManager>();
+        AudioSource music = Source(Obj("MUSIC", 0, 0, 0), "houseTheme", 60);
+        music.loop = true;
+        music.Play();
+
+        Trigger("bathroomvoice", 0, 60, "bathroomEcho");
+        Trigger("toiletvoicetouch", 0, 64, "toiletDrip");
+        Press("toiletvoicepress", 6, 64, "toiletFlush");
+    }
+
+    static GameObject Obj(string name, float x, float y, float z, Transform parent = null)
+    {
+        GameObject g = new GameObject(name);
+        g.transform.SetParent(parent, false);
+        g.transform.localPosition = new Vector3(x, y, z);
+        return g;
+    }
+
+    static BoxCollider Box(GameObject g, float width, float height, float depth, bool trigger = false)
+    {
+        BoxCollider box = g.AddComponent<BoxCollider>();
+        box.size = new Vector3(width, height, depth);
+        box.center = new Vector3(0, height / 2, 0);
+        box.isTrigger = trigger;
+        return box;
+    }
+
+    static AudioSource Source(GameObject g, string clip = null, float length = 2)
+    {
+        AudioSource source = g.AddComponent<AudioSource>();
+        if (clip != null) source.clip = new AudioClip(clip, length);
+        return source;
+    }
+
+    static AudioClip[] Lines(params string[] names) => names.Select(n => new AudioClip(n, 2)).ToArray();
+
+    /// <summary>A NarCol across the corridor, its lists empty as the editor leaves them.</summary>
+    static NarCol Trigger(string name, float x, float z, params string[] lines)
+    {
+        GameObject g = Obj(name, x, 0, z);
+        Box(g, 8, 4, 2, true);
+        NarCol col = g.AddComponent<NarCol>();
+        col.audioFiles = Lines(lines);
+        col.toDisable = col.toEnable = new NarCol[0];
+        col.toDisablePress = col.toEnablePress = new NarPress[0];
+        return col;
+    }
+
+    /// <summary>A NarPress on a solid box that the E ray hits, its lists empty as the editor leaves them.</summary>
+    static NarPress Press(string name, float x, float z, params string[] lines)
+    {
+        GameObject g = Obj(name, x, 0, z);
+        Box(g, 2, 3, 2);
+        NarPress press = g.AddComponent<NarPress>();
+        press.audioFiles = Lines(lines);
+        press.toDisable = press.toEnable = new NarCol[0];
+        press.toDisablePress = press.toEnablePress = new NarPress[0];
+        return press;
+    }
+}
