@@ -57,6 +57,54 @@ public static class House
         Trigger("bathroomvoice", 0, 60, "bathroomEcho");
         Trigger("toiletvoicetouch", 0, 64, "toiletDrip");
         Press("toiletvoicepress", 6, 64, "toiletFlush");
+        Narration();
+    }
+
+    /// <summary>The hall's narration triggers, its two doors and the voice events behind them.</summary>
+    static void Narration()
+    {
+        NarPress phone = Press("phonePress", 6, 78, "phone1");
+        phone.disabled = true;
+        NarPress locked = Press("lockedPress", -6, 78, "locked1");
+
+        NarCol hall = Trigger("hallVoice", 0, 9, "hall1", "hall2");
+        hall.special = Source(Obj("clock", -6, 0, 9), "clockChime", 1);
+        hall.specialInd = 1;
+        hall.music = new AudioClip("hallMusic", 60);
+        hall.toAnimate = Obj("painting", -6, 2, 10).AddComponent<Animator>();
+        hall.toAnimateTrigger = "Swing";
+        hall.toDisable = new[] { Trigger("echoVoice", 0, 14, "echo1") };
+        NarCol late = Trigger("lateVoice", 0, 19, "late1");
+        late.disabled = true;
+        hall.toEnable = new[] { late };
+        hall.delayEnable = 3;
+        hall.toEnablePress = new[] { phone };
+        hall.toDisablePress = new[] { locked };
+        Trigger("rushVoice", 0, 24, "rush1").toFront = true;
+        Trigger("hushVoice", 0, 29, "hush1").clear = true;
+
+        NarCol front = Trigger("frontDoorTrigger", 0, 34, "doorCreak");
+        front.door = Door("frontDoor", 36);
+        front.openCollider = Box(front.door, 8, 4, 1);
+        NarCol back = Trigger("backDoorTrigger", 0, 41, "doorSlam");
+        back.door = Door("backDoor", 42);
+
+        GameObject whisper = Obj("whisperEvent", 0, 0, 48);
+        Box(whisper, 8, 4, 2, true);
+        Source(whisper);
+        whisper.AddComponent<NarrorateEvent>().audioFiles = Lines("whisper1", "whisper2");
+        GameObject nav = Obj("navEvent", 0, 0, 53);
+        Box(nav, 8, 4, 2, true);
+        // The editor cannot hold a table of tables, so it is set in code.
+        nav.AddComponent<NavEv>().audioFiles = new[] { Lines("nav1", "nav2") };
+    }
+
+    static GameObject Door(string name, float z)
+    {
+        GameObject door = Obj(name, 0, 0, z);
+        door.AddComponent<Animator>();
+        Source(door, "doorSound", 1);
+        return door;
     }
 
     static GameObject Obj(string name, float x, float y, float z, Transform parent = null)

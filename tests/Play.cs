@@ -15,6 +15,7 @@ public abstract class Play
         Console.SetOut(printed);
         House.Register();
         Load("myscene2");
+        Forget();
     }
 
     protected static void Load(string scene)
@@ -32,12 +33,9 @@ public abstract class Play
     protected static GameObject Find(string name) => Engine.Objects.First(o => o.name == name);
     protected static T Find<T>(string name) => Find(name).GetComponent<T>();
 
-    /// <summary>What was printed since the last call, e.g. "LOGIC plays hall1", without the times.</summary>
-    protected string[] Printed(string containing = "")
-    {
-        string[] lines = printed.ToString().Split('\n').Select(l => l.Trim()).Where(l => l.Contains(containing))
-            .Select(l => l.Substring(l.IndexOf(' ') + 1)).ToArray();
-        printed.GetStringBuilder().Clear();
-        return lines;
-    }
+    /// <summary>The lines printed since the scene loaded or Forget, e.g. "LOGIC plays hall1", without the times.</summary>
+    protected string[] Printed(string containing) => printed.ToString().Split('\n').Select(l => l.Trim())
+        .Where(l => l.Contains(containing)).Select(l => l.Substring(l.IndexOf(' ') + 1)).ToArray();
+
+    protected void Forget() => printed.GetStringBuilder().Clear();
 }

@@ -16,7 +16,7 @@ public class StartTests : Play
         Run("wait 0.2");
         Assert.NotNull(GameObject.Find("lyra"));
 
-        Printed();
+        Forget();
         Load("outroscene");
         Run("wait 4.1");
         Assert.Equal(new[] { "scene outroscene loads", "scene myscene2 loads" }, Printed("scene"));
@@ -34,6 +34,7 @@ public class StartTests : Play
         Run("wait 4.5");
         Assert.Equal(new[] { "LOGIC plays a", "LOGIC plays b", "LOGIC plays front1", "LOGIC plays front2", "LOGIC plays c" }, Printed("LOGIC plays"));
 
+        Forget();
         nar.AddNar(Clips("d", "e"), false, false, null, 0);
         nar.AddNar(Clips("f"), false, true, Find<AudioSource>("MUSIC"), 1);
         nar.AddNar(Clips("g"), false, false, null, 0);

@@ -1,0 +1,42 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 3, 4 and 5: the hall's narration triggers, its doors and the voice events.</summary>
+public class HallTests : Play
+{
+    [Fact]
+    public void TriggersQueueOnceAndSwitchTheOthers()
+    {
+        Run("hold W 1.1");
+        Assert.Equal(new[] { "MUSIC plays hallMusic", "LOGIC plays hall1" }, Printed(" plays "));
+        Assert.Equal(new[] { "Swing" }, Find<Animator>("painting").triggers);
+        Assert.True(Find<NarCol>("echoVoice").disabled);
+        Assert.True(Find<NarPress>("lockedPress").disabled);
+        Assert.False(Find<NarPress>("phonePress").disabled);
+        Run("hold S 1.1", "hold W 1.1", "wait 0.5");
+        Assert.Single(Printed("plays hall1"));
+        Assert.True(Find<NarCol>("lateVoice").disabled);
+        Run("wait 0.5");
+        Assert.False(Find<NarCol>("lateVoice").disabled);
+    }
+
+    [Fact]
+    public void DoorsOpenAheadAndCloseBehind()
+    {
+        Run("hold W 3.8");
+        Assert.Equal(new[] { "Open" }, Find<Animator>("frontDoor").triggers);
+        Assert.False(Find<BoxCollider>("frontDoor").enabled);
+        Assert.Empty(Find<Animator>("backDoor").triggers);
+        Run("hold W 1.3");
+        Assert.Equal(new[] { "Close" }, Find<Animator>("backDoor").triggers);
+        Assert.False(Find<BoxCollider>("backDoorTrigger").isTrigger);
+    }
+
+    [Fact]
+    public void VoiceEventsPlayTheirClipsOnce()
+    {
+        Run("hold W 6.3", "wait 12", "hold S 1.5", "hold W 1.5", "wait 5");
+        Assert.Equal(new[] { "whisperEvent plays whisper1", "whisperEvent plays whisper2" }, Printed("whisperEvent plays"));
+        Assert.Equal(new[] { "LOGIC plays nav1", "LOGIC plays nav2" }, Printed("nav"));
+    }
+}
