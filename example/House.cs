@@ -54,10 +54,29 @@ public static class House
         music.loop = true;
         music.Play();
 
-        Trigger("bathroomvoice", 0, 60, "bathroomEcho");
-        Trigger("toiletvoicetouch", 0, 64, "toiletDrip");
-        Press("toiletvoicepress", 6, 64, "toiletFlush");
         Narration();
+        PlayCount();
+    }
+
+    /// <summary>The lines picked by the play count in save.dat, the rooms shown after a first play, and the reset.</summary>
+    static void PlayCount()
+    {
+        NarCol intro = Trigger("introVoice", 0, 4, "intro1");
+        intro.altAudioFiles = Lines("introAgain1");
+        intro.altAudioFiles2 = Lines("introThird1");
+        NarCol kitchen = Trigger("kitchenVoice", 0, 57, "kitchen1");
+        kitchen.altAudioFiles = Lines("kitchenRedo1", "kitchenRedo2");
+        kitchen.altSpecial = Source(Obj("kettle", -6, 0, 57), "kettleWhistle", 3);
+        kitchen.specialInd = 1;
+        NarCol storm = Trigger("stormVoice", 0, 61, "storm1");
+        storm.altAudioFiles = Lines("stormEven1");
+        storm.altAudioFiles2 = Lines("stormOdd1");
+        Trigger("bathroomvoice", 0, 65, "bathroomEcho");
+        Trigger("toiletvoicetouch", 0, 69, "toiletDrip");
+        Press("toiletvoicepress", 6, 69, "toiletFlush");
+        NarPress reset = Press("saveButton", -6, 69, "resetChime");
+        reset.toActivate = reset.gameObject;
+        reset.gameObject.AddComponent<SaveButton>();
     }
 
     /// <summary>The hall's narration triggers, its two doors and the voice events behind them.</summary>

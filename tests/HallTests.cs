@@ -8,16 +8,16 @@ public class HallTests : Play
     public void TriggersQueueOnceAndSwitchTheOthers()
     {
         Run("hold W 1.1");
-        Assert.Equal(new[] { "MUSIC plays hallMusic", "LOGIC plays hall1" }, Printed(" plays "));
+        Assert.Equal(new[] { "intro1", "hall1", "hall2" }, Find<NarMgr>("LOGIC").toSpeak.Prepend(Find<AudioSource>("LOGIC").clip).Select(c => c.name));
+        Assert.Contains("MUSIC plays hallMusic", Printed(" plays "));
         Assert.Equal(new[] { "Swing" }, Find<Animator>("painting").triggers);
-        Assert.True(Find<NarCol>("echoVoice").disabled);
+        Assert.True(Find<NarCol>("echoVoice").disabled && Find<NarCol>("lateVoice").disabled);
         Assert.True(Find<NarPress>("lockedPress").disabled);
         Assert.False(Find<NarPress>("phonePress").disabled);
-        Run("hold S 1.1", "hold W 1.1", "wait 0.5");
-        Assert.Single(Printed("plays hall1"));
-        Assert.True(Find<NarCol>("lateVoice").disabled);
-        Run("wait 0.5");
+        Run("wait 3");
         Assert.False(Find<NarCol>("lateVoice").disabled);
+        Run("hold S 1.1", "hold W 1.1", "wait 6");
+        Assert.Single(Printed("plays hall1"));
     }
 
     [Fact]
