@@ -44,7 +44,7 @@ public static class House
         Obj("lyralight", 0, 0, 0, camTarg).AddComponent<Light>();
         Obj("Special Camera", 0, 6, -8);
         Obj("BlackOut", 0, 0, 0).AddComponent<CanvasRenderer>();
-        Obj("oatTarget", 0, 0, 150);
+        Obj("oatTarget", -14, 0, 130);
 
         GameObject logic = Obj("LOGIC", 0, 0, 0);
         Source(logic);
@@ -56,7 +56,51 @@ public static class House
 
         Narration();
         PlayCount();
+        Presses();
     }
+
+    /// <summary>What E presses on the way on, the knife and the amulet, the scare mirror and the oat walk.</summary>
+    static void Presses()
+    {
+        NarPress radio = Press("radioPress", 6, 83, "radio1", "radio2");
+        radio.pressAud = Source(radio.gameObject, "click", 0.2f);
+        radio.special = Source(Obj("radioStatic", 8, 0, 83), "static", 1);
+        radio.specialInd = 1;
+        radio.music = new AudioClip("radioMusic", 60);
+        radio.toAnimate = radio.gameObject.AddComponent<Animator>();
+        radio.toAnimateTrigger = "Shake";
+
+        NarPress gate = Press("gatePress", -6, 78, "gate1");
+        gate.clear = true;
+        gate.toDisable = new[] { Trigger("gateGuard", 0, 88, "guard1") };
+        gate.door = Obj("gate", 0, 0, 89).AddComponent<Animator>();
+        gate.toEnable = new[] { Find<NarCol>("echoVoice") };
+        gate.toEnablePress = new[] { Find<NarPress>("lockedPress") };
+        gate.toDisablePress = new[] { Find<NarPress>("phonePress") };
+
+        Carried(Press("knife", 6, 93), 2, 2.4f).AddComponent<KnifeLogic>();
+        Carried(Press("amulet", -6, 93), 1, 2.4f).AddComponent<AmuletScript>();
+        Press("mirrorPress", 6, 98, "mirror1").scare = 2;
+
+        NarCol oat = Trigger("oatVoice", -14, 98, "oat1");
+        oat.toActivate = Find<lyrascript>("lyra").gameObject;
+        oat.scareTime = 12;
+    }
+
+    /// <summary>A press that picks itself up: a thin box at the E ray's height that a carried one is below.</summary>
+    static GameObject Carried(NarPress press, float width, float height)
+    {
+        GameObject g = press.gameObject;
+        press.toActivate = g;
+        g.transform.position += new Vector3(0, height, 0);
+        BoxCollider box = g.GetComponent<BoxCollider>();
+        box.size = new Vector3(width, 0.2f, width);
+        box.center = new Vector3(0, 0.1f, 0);
+        Source(g, press.name + "Grab", 1);
+        return g;
+    }
+
+    static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
     /// <summary>The lines picked by the play count in save.dat, the rooms shown after a first play, and the reset.</summary>
     static void PlayCount()
@@ -84,7 +128,8 @@ public static class House
     {
         NarPress phone = Press("phonePress", 6, 78, "phone1");
         phone.disabled = true;
-        NarPress locked = Press("lockedPress", -6, 78, "locked1");
+        phone.toFront = true;
+        NarPress locked = Press("lockedPress", -6, 83, "locked1");
 
         NarCol hall = Trigger("hallVoice", 0, 9, "hall1", "hall2");
         hall.special = Source(Obj("clock", -6, 0, 9), "clockChime", 1);
