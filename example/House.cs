@@ -57,6 +57,42 @@ public static class House
         Narration();
         PlayCount();
         Presses();
+        Cellar();
+    }
+
+    /// <summary>The wine press, its bottle and splash prefabs, and the wine cellar to the right, below y -1.</summary>
+    static void Cellar()
+    {
+        GameObject wine = Engine.Asset(new GameObject("wine"));
+        Source(wine);
+        BoxCollider glass = Box(wine, 0.3f, 0.2f, 0.3f);
+        WinePickup bottle = wine.AddComponent<WinePickup>();
+        bottle.grabSound = new AudioClip("wineGrab", 1);
+        bottle.whooshSound = new AudioClip("whoosh", 1);
+        bottle.breakSound = new AudioClip("glassBreak", 1);
+        bottle.splashParticle = Engine.Asset(new GameObject("splash"));
+        bottle.splashParticle.AddComponent<ParticleSystem>();
+        NarPress press = Press("winePress", 6, 103, "wine1");
+        press.toActivate = press.gameObject;
+        press.gameObject.AddComponent<WineSpawn>().wine = wine;
+
+        Box(Obj("cellarFloor", 45, -7, 100), 50, 1, 40);
+        Transform candles = Obj("wineCandles", 45, -6, 100).transform;
+        foreach (float z in new[] { -10f, 0, 10 }) Obj("candle", 0, 0.5f, z, candles);
+        GameObject room = Obj("fireroom", 45, -6, 100);
+        Source(room, "fireRoar", 5);
+        FireRoom fire = room.AddComponent<FireRoom>();
+        ParticleSystem Flame(string name, float x, float z) => Obj(name, x, -6, z).AddComponent<ParticleSystem>();
+        fire.flamea = Flame("flamea", 45, 100).gameObject;
+        fire.flameb = Flame("flameb", 45, 100).gameObject;
+        fire.flameWalls = new[] { Flame("flameWallA", 30, 100), Flame("flameWallB", 60, 100) };
+        fire.smoke = Flame("smoke", 45, 100);
+        fire.door = Obj("cellarDoor", 21, -6, 100);
+        Box(fire.door, 1, 6, 8).enabled = false;
+        GameObject check = Obj("FireCheck", 45, -6, 100);
+        Box(check, 18, 4, 40, true);
+        Source(check, "burning", 3);
+        check.AddComponent<FireTest>().miss = new AudioClip("fireMissed", 2);
     }
 
     /// <summary>What E presses on the way on, the knife and the amulet, the scare mirror and the oat walk.</summary>
