@@ -58,6 +58,34 @@ public static class House
         PlayCount();
         Presses();
         Cellar();
+        Bats();
+    }
+
+    /// <summary>The bat swarm, then the bedroom's bat that flees a knife and attacks anyone else.</summary>
+    static void Bats()
+    {
+        GameObject swarm = Obj("batSwarm", -8, 3, 108);
+        BatManager bats = swarm.AddComponent<BatManager>();
+        ParticleSystem Particles(string name) => Obj(name, 0, 0, 0, swarm.transform).AddComponent<ParticleSystem>();
+        bats.immediateParticles = new[] { Particles("swarmBurst") };
+        bats.normalParticles = new[] { Particles("swarmA"), Particles("swarmB") };
+        bats.specialParticles = new[] { Particles("swarmSpecial") };
+        bats.specialTransform = Obj("swarmCenter", -8, 3, 112).transform;
+        Trigger("swarmTrigger", 0, 107, "swarm1").toActivate = swarm;
+
+        Trigger("bedroomVoice", 0, 111, "bedroom1");
+        Trigger("bedroomVoiceEnd", 0, 121, "bedroomEnd1");
+        GameObject bat = Obj("bat", 3, 1, 117);
+        bat.AddComponent<Animator>();
+        Source(bat, "batAttack", 2);
+        changeattack attack = bat.AddComponent<changeattack>();
+        attack.pSystem = Obj("batDust", 0, 0, 0, bat.transform).AddComponent<ParticleSystem>();
+        attack.atkPSystem = Obj("batBite", 0, 0, 0, bat.transform).AddComponent<ParticleSystem>();
+        attack.screamClip = new AudioClip("batScream", 2);
+        attack.blanketAnim = Obj("blanket", -3, 0, 117).AddComponent<Animator>();
+        attack.runTarget = Obj("wardrobe", 6, 0, 121).transform;
+        attack.runTarget.gameObject.AddComponent<Animator>();
+        Trigger("batTrigger", 0, 115, "batVoice1").toActivate = bat;
     }
 
     /// <summary>The wine press, its bottle and splash prefabs, and the wine cellar to the right, below y -1.</summary>

@@ -32,9 +32,14 @@ namespace UnityEngine
     public sealed class Animator : Component
     {
         public readonly List<string> triggers = new List<string>();
+        float lastSetAt = -1;
 
+        /// <summary>A trigger set again on the very next frame is the one still held, not a new one.</summary>
         public void SetTrigger(string trigger)
         {
+            bool held = triggers.LastOrDefault() == trigger && lastSetAt >= Time.time - Time.deltaTime;
+            lastSetAt = Time.time;
+            if (held) return;
             triggers.Add(trigger);
             Engine.Print($"{name} animates {trigger}");
         }
