@@ -30,7 +30,7 @@ public static class House
 
     static void Build()
     {
-        Box(Obj("floor", 0, -1, 60), 40, 1, 150);
+        Box(Obj("floor", 0, -1, 80), 40, 1, 190);
 
         GameObject lyra = Obj("lyra", 0, 0, 0);
         lyra.transform.rotation = Quaternion.Euler(0, 180, 0);
@@ -59,6 +59,49 @@ public static class House
         Presses();
         Cellar();
         Bats();
+        Ending();
+    }
+
+    /// <summary>The doors and the cloth past the bedroom, then the darkness and the two Lunas that end the game.</summary>
+    static void Ending()
+    {
+        GameObject pantry = SelfPress("pantryDoor", 6, 126);
+        SlideDoor slide = pantry.AddComponent<SlideDoor>();
+        (slide.moveDir, slide.moveLen, slide.moveTime, slide.stopSpecial) = (Vector3.up, 3, 2, true);
+        GameObject hallDoor = Obj("hallSlideDoor", 0, 0, 133);
+        Source(hallDoor, "slideRumble", 5);
+        slide = hallDoor.AddComponent<SlideDoor>();
+        (slide.moveDir, slide.moveLen, slide.moveTime) = (new Vector3(1, 0, 0), 4, 1.5f);
+        Trigger("slideTrigger", 0, 131, "slide1").toActivate = hallDoor;
+
+        GameObject study = SelfPress("studyDoor", -6, 126);
+        RotDoor rot = study.AddComponent<RotDoor>();
+        rot.rotPoint = Obj("studyHinge", 0, 0, 0, study.transform).transform;
+        rot.speed = 45;
+        GameObject sheet = SelfPress("sheet", 6, 136);
+        sheet.AddComponent<Animator>();
+        ClothHandler cloth = sheet.AddComponent<ClothHandler>();
+        cloth.pSys = Obj("dust", 0, 0, 0, sheet.transform).AddComponent<ParticleSystem>();
+        cloth.doorAnim = Obj("closet", 8, 0, 136).AddComponent<Animator>();
+
+        GameObject luna = Obj("luna", -18, 0, 140);
+        luna.AddComponent<LunaFlip>();
+        Trigger("lunaFlipTrigger", -14, 140, "luna1").toActivate = luna;
+        GameObject dark = Obj("lunadark", 0, 0, 150);
+        dark.AddComponent<DarknessSwitcher>();
+        Trigger("darkTrigger", 0, 145, "dark1").toActivate = dark;
+        GameObject twin = Obj("lunaTwin", 0, 0, 160);
+        twin.AddComponent<lunafipper>();
+        Trigger("lunaTrigger", 0, 156, "luna2").toActivate = twin;
+    }
+
+    /// <summary>A press that sets off itself, with a sound that outlasts its move.</summary>
+    static GameObject SelfPress(string name, float x, float z)
+    {
+        NarPress press = Press(name, x, z);
+        press.toActivate = press.gameObject;
+        Source(press.gameObject, name + "Sound", 5);
+        return press.gameObject;
     }
 
     /// <summary>The bat swarm, then the bedroom's bat that flees a knife and attacks anyone else.</summary>
