@@ -50,11 +50,10 @@ namespace UnityEngine
     public sealed class ParticleSystem : Component
     {
         bool emitting = true;
-        public bool isPlaying { get; private set; }
         public EmissionModule emission => new EmissionModule(this);
 
-        public void Play() => isPlaying = true;
-        /// <summary>Drops the particles alive; no particles are simulated here.</summary>
+        // No particles are simulated here: there are none to start or to drop.
+        public void Play() { }
         public void Clear() { }
 
         public struct EmissionModule
