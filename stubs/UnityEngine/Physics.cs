@@ -34,7 +34,7 @@ namespace UnityEngine
         const float gravity = 9.81f, touch = 0.01f;
         static HashSet<(BoxCollider body, BoxCollider other)> triggers = new(), touching = new();
 
-        static IEnumerable<BoxCollider> Boxes() => Engine.scene.Where(g => g.activeInHierarchy)
+        static List<BoxCollider> Boxes() => Engine.scene.Where(g => g.activeInHierarchy)
             .Select(g => g.GetComponent<BoxCollider>()).Where(c => c != null && c.enabled).ToList();
 
         static bool Overlap(BoxCollider a, BoxCollider b, float margin) =>
@@ -50,7 +50,7 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            List<BoxCollider> boxes = Boxes().ToList();
+            List<BoxCollider> boxes = Boxes();
             var nowTriggers = new HashSet<(BoxCollider, BoxCollider)>();
             var nowTouching = new HashSet<(BoxCollider, BoxCollider)>();
             foreach (Rigidbody rb in Engine.scene.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody>()).Where(r => r != null).ToList())
