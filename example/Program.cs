@@ -31,7 +31,6 @@ public static class Program
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
         float a = 0, b = 0;
-        bool numbers = w.Length == 3 && Number(w[1], out a) && Number(w[2], out b);
         if (w[0] == "wait" && w.Length == 2 && Number(w[1], out a)) Frames(a);
         else if (w[0] == "hold" && w.Length == 3 && Number(w[2], out b) && Keys(w[1], out List<KeyCode> keys))
         {
@@ -39,7 +38,7 @@ public static class Program
             Frames(b);
             Engine.Keys.Clear();
         }
-        else if (w[0] == "turn" && numbers)
+        else if (w[0] == "turn" && w.Length == 3 && Number(w[1], out a) && Number(w[2], out b))
         {
             Engine.Axes["Mouse X"] = a;
             Engine.Axes["Mouse Y"] = b;
