@@ -266,8 +266,7 @@ public static class House
         whisper.AddComponent<NarrorateEvent>().audioFiles = Lines("whisper1", "whisper2");
         GameObject nav = Obj("navEvent", 0, 0, 53);
         Box(nav, 8, 4, 2, true);
-        // The editor cannot hold a table of tables, so it is set in code.
-        nav.AddComponent<NavEv>().audioFiles = new[] { Lines("nav1", "nav2") };
+        nav.AddComponent<NavEv>().audioFiles = new[] { new NavEv.ClipRow { clips = Lines("nav1", "nav2") } };
     }
 
     static GameObject Door(string name, float z)

@@ -65,8 +65,8 @@ public class NarCol : MonoBehaviour
     private void OnTriggerExit(Collider target)
     {
         Debug.Log("EXIT TRIGGER");
-        // Doors with their own open collider are never closed here.
-        if (door != null && openCollider == null)
+        // Doors with their own open collider are never closed here, and only the player closes one.
+        if (door != null && openCollider == null && target.gameObject == player)
         {
             //closing door... but only close it if player gotto exit it.
             float doorDistance = Vector3.Distance(player.transform.position, door.transform.position + door.transform.forward);

@@ -5,7 +5,12 @@ using UnityEngine;
 /// trigger. Only row loopInd is ever played.
 /// </summary>
 public class NavEv : MonoBehaviour {
-    public AudioClip[][] audioFiles;
+    // The editor can hold an array of rows but not an array of arrays.
+    [System.Serializable]
+    public class ClipRow {
+        public AudioClip[] clips;
+    }
+    public ClipRow[] audioFiles;
     public bool noCutoff;
     public bool cont;
     public AudioSource specialSound;
@@ -25,8 +30,8 @@ public class NavEv : MonoBehaviour {
     void iterClips() {
         // A zero collisionTime means not yet triggered; each call starts at most one clip and only
         // when the source is idle, so clips play back to back.
-        if(collisionTime != 0 && index < audioFiles[loopInd].Length && !aud.isPlaying) {
-            aud.clip = audioFiles[loopInd][index];
+        if(collisionTime != 0 && index < audioFiles[loopInd].clips.Length && !aud.isPlaying) {
+            aud.clip = audioFiles[loopInd].clips[index];
             aud.Play();
             ++index;
         } 

@@ -35,9 +35,10 @@ public class SaveManager : MonoBehaviour
         loads = 0;
         r = 0;
         l = 0;
-        GameObject.Find("bathroomvoice").SetActive(false);
-        GameObject.Find("toiletvoicetouch").SetActive(false);
-        GameObject.Find("toiletvoicepress").SetActive(false);
+        // Find skips inactive objects, so ones hidden at Start or by an earlier reset are passed over.
+        GameObject.Find("bathroomvoice")?.SetActive(false);
+        GameObject.Find("toiletvoicetouch")?.SetActive(false);
+        GameObject.Find("toiletvoicepress")?.SetActive(false);
         SaveFile();
     }
 

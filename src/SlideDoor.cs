@@ -33,6 +33,7 @@ public class SlideDoor : MonoBehaviour
             }
             else
             {
+                transform.position = startPos + (moveDir * moveLen);
                 // Once the slide ends, the sound is cut only when stopSpecial is set; otherwise it
                 // plays out.
                 if(aud.isPlaying && stopSpecial)

@@ -33,6 +33,17 @@ public class HallTests : Play
     }
 
     [Fact]
+    public void OnlyThePlayerClosesTheBackDoor()
+    {
+        // Round the back door's trigger to the wine and back, then a bottle thrown through it.
+        Run("hold W 4.2", "hold A 0.6", "hold W 7.3", "turn 90 0", "hold E 0.1", "turn 90 0", "hold W 5.9", "hold A 0.6", "hold E 0.1", "wait 1");
+        Assert.Empty(Find<Animator>("backDoor").triggers);
+        Run("hold W 1.2", "hold S 1.2");
+        Assert.Equal(new[] { "Close" }, Find<Animator>("backDoor").triggers);
+        Assert.Contains("doorSlam", Find<NarMgr>("LOGIC").toSpeak.Prepend(Find<AudioSource>("LOGIC").clip).Select(c => c.name));
+    }
+
+    [Fact]
     public void VoiceEventsPlayTheirClipsOnce()
     {
         Run("hold W 6.3", "wait 12", "hold S 1.5", "hold W 1.5", "wait 5");
