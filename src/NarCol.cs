@@ -216,20 +216,20 @@ public class NarCol : MonoBehaviour
                     {
                         batMan.Activate();
                     }
-                    DarknessSwitcher fir = toActivate.GetComponent<DarknessSwitcher>();
-                    if (fir)
+                    DarknessSwitcher darkness = toActivate.GetComponent<DarknessSwitcher>();
+                    if (darkness)
                     {
-                        fir.Activate();
+                        darkness.Activate();
                     }
                     LunaFlip flippy = toActivate.GetComponent<LunaFlip>();
                     if (flippy)
                     {
                         flippy.Activate();
                     }
-                    lunafipper godHelpUs = toActivate.GetComponent<lunafipper>();
-                    if(godHelpUs)
+                    lunafipper fipper = toActivate.GetComponent<lunafipper>();
+                    if(fipper)
                     {
-                        godHelpUs.Activate();
+                        fipper.Activate();
                     }
                 }
                 if(scareTime > 0)

@@ -45,23 +45,23 @@ public class SaveManager : MonoBehaviour
 
     public void SaveFile() {
         string savePath = Application.persistentDataPath + "/save.dat";
-        FileStream inStream;
+        FileStream outStream;
         if(File.Exists(savePath)) {
             // OpenWrite overwrites from the start without truncating; all saves are twelve bytes,
             // so the length stays the same.
-            inStream = File.OpenWrite(savePath);
+            outStream = File.OpenWrite(savePath);
         } else {
-            inStream = File.Create(savePath);
+            outStream = File.Create(savePath);
         }
         GameData outData = new GameData(loads, l, r);
 
         // Field order here must match the read order in LoadFile.
-        BinaryWriter writer = new BinaryWriter(inStream);
+        BinaryWriter writer = new BinaryWriter(outStream);
         writer.Write(outData.loads);
         writer.Write(outData.l);
         writer.Write(outData.r);
         writer.Flush();
-        inStream.Close();
+        outStream.Close();
     }
 
     public void LoadFile() {

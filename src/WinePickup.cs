@@ -33,18 +33,18 @@ public class WinePickup : MonoBehaviour
     /// </summary>
     void OnCollisionEnter(Collision collision)
     {
-        Transform canPar = GameObject.Find("wineCandles").transform;
+        Transform candles = GameObject.Find("wineCandles").transform;
         fireParticles = GameObject.Find("fireroom");
         float closestDist = 99999f;
         Transform closestTrans = null;
         // Finds the wineCandles child nearest the bottle; 99999 stands in for unbounded distance.
-        foreach(Transform can in canPar)
+        foreach(Transform candle in candles)
         {
-            float d = Vector3.Distance(can.position, transform.position);
+            float d = Vector3.Distance(candle.position, transform.position);
             if(d < closestDist)
             {
                 closestDist = d;
-                closestTrans = can;
+                closestTrans = candle;
             }
             
         }

@@ -21,8 +21,8 @@ public class changeattack : MonoBehaviour
     lyrascript lyraScript;
     public AudioClip screamClip;
 
-    GameObject fmlDisable;
-    GameObject fmlDisable2;
+    GameObject bedroomVoice;
+    GameObject bedroomVoiceEnd;
     float startTime;
 
     public Animator blanketAnim;
@@ -34,8 +34,8 @@ public class changeattack : MonoBehaviour
     void Start()
     {
         selfAnimator = GetComponent<Animator>();
-        fmlDisable = GameObject.Find("bedroomVoice");
-        fmlDisable2 = GameObject.Find("bedroomVoiceEnd");
+        bedroomVoice = GameObject.Find("bedroomVoice");
+        bedroomVoiceEnd = GameObject.Find("bedroomVoiceEnd");
         ParticleSystem.EmissionModule effect = pSystem.emission;
         effect.enabled = false;
         ParticleSystem.EmissionModule effect2 = atkPSystem.emission;
@@ -69,10 +69,10 @@ public class changeattack : MonoBehaviour
                 runTarget.gameObject.GetComponent<Animator>().SetTrigger("Open");
                 // Checking activeSelf keeps the voice objects from being switched off again on
                 // later frames.
-                if(fmlDisable.activeSelf)
+                if(bedroomVoice.activeSelf)
                 {
-                    fmlDisable.SetActive(false);
-                    fmlDisable2.SetActive(false);
+                    bedroomVoice.SetActive(false);
+                    bedroomVoiceEnd.SetActive(false);
                 }
                 transform.rotation = Quaternion.Euler(0, 145, 90);
                 transform.position = transform.position + new Vector3(0, 0.5f, 0);
