@@ -56,7 +56,7 @@ public class changeattack : MonoBehaviour
             pl.velocity = transform.forward*-10;
             transform.rotation = Quaternion.LookRotation(transform.position - pl.transform.position);
         }
-        else if(!runningStartPos.Equals(default(Vector3)))
+        else if(!runningStartPos.Equals(Vector3.zero))
         {
            
             // A zero runningStartPos means the run has not begun; a bat whose start position is

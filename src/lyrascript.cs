@@ -4,12 +4,12 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 /* a script for everying lyra, all in one like a clown
  */
+/// <summary>
+/// Player controller: movement, camera clipping, interaction with E, the oat scene walk and the
+/// scare death.
+/// </summary>
 public class lyrascript : MonoBehaviour
 {
-    /// <summary>
-    /// Player controller: movement, camera clipping, interaction with E, the oat scene walk and the
-    /// scare death.
-    /// </summary>
     Rigidbody m_Rigidbody;
     float m_Speed;
     float m_rot;
@@ -56,8 +56,7 @@ public class lyrascript : MonoBehaviour
         oatTarget = GameObject.Find("oatTarget").transform;
         ParticleSystem.EmissionModule effect = camRot.Find("lyramagic").GetComponent<ParticleSystem>().emission;
         effect.enabled = false;
-        Light temp = camRot.Find("lyralight").GetComponent<Light>();
-        temp.enabled = false;
+        camRot.Find("lyralight").GetComponent<Light>().enabled = false;
     }
     /// <summary>
     /// Tries wine, then knife, then amulet; the first match becomes held. Returns false and keeps
@@ -149,7 +148,6 @@ public class lyrascript : MonoBehaviour
                     WinePickup script = holding.GetComponent<WinePickup>();
                     if (script)
                     {
-                        GameObject obj = script.gameObject;
                         script.Throw();
                         holding = null;
                     }
@@ -246,7 +244,7 @@ public class lyrascript : MonoBehaviour
         camRot.eulerAngles = cameraRot;
         
         // Yaw turns around world up so the body does not roll after tilting.
-        transform.Rotate(new Vector3(0, 1, 0) * Input.GetAxis("Mouse X"), Space.World);
+        transform.Rotate(Vector3.up * Input.GetAxis("Mouse X"), Space.World);
     }
 
     public void Activate() //after the oatscene
@@ -265,8 +263,7 @@ public class lyrascript : MonoBehaviour
         ParticleSystem.EmissionModule effect2 = effect.emission;
         effect2.enabled = true;
 
-        Light temp = camRot.Find("lyralight").GetComponent<Light>();
-        temp.enabled = true;
+        camRot.Find("lyralight").GetComponent<Light>().enabled = true;
     }
     void DoDelayRun(float delayTime)
     {
