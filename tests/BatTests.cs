@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 12 and 13: the bedroom's bat and the bat swarm.</summary>
+/// <summary>The bedroom's bat and the bat swarm.</summary>
 public class BatTests : Play
 {
     [Fact]

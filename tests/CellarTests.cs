@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: the wine press, throwing the bottle, and the cellar fire.</summary>
+/// <summary>The wine press, throwing the bottle, and the cellar fire.</summary>
 public class CellarTests : Play
 {
     [Fact]

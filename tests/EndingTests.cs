@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14 and 15: the doors and the cloth, and Luna's ending. The knife is taken first to pass the bat.</summary>
+/// <summary>The doors and the cloth, and Luna's ending. The knife is taken first to pass the bat.</summary>
 public class EndingTests : Play
 {
     const string KnifeThenOn = "hold W 10.3|turn 90 0|hold E 0.1|turn -90 0";

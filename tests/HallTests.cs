@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3, 4 and 5: the hall's narration triggers, its doors and the voice events.</summary>
+/// <summary>The hall's narration triggers, its doors and the voice events.</summary>
 public class HallTests : Play
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9, 10, 16 and 17: pressing E, carrying the knife and the amulet, the oat walk and the scare death.</summary>
+/// <summary>Pressing E, carrying the knife and the amulet, the oat walk and the scare death.</summary>
 public class PressTests : Play
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 1, 2 and 8: the books, the narration queue, and walking, jumping, turning.</summary>
+/// <summary>The books, the narration queue, and walking, jumping, turning.</summary>
 public class StartTests : Play
 {
     [Fact]
